@@ -67,17 +67,17 @@ public class TimesManager : MonoBehaviour
 
     private void LogTimesToFirebase()
     {
-        // The count equals the launch number after the increment, so the 10, 30, 50 and 100 events
-        // each fire on that launch only.
+        // The count equals the launch number after the increment, so the 5, 10, 30, 50 and 100
+        // events each fire on that launch only.
         if (PlayerPrefs.HasKey("LogTimesPlayed"))
         {
+            PlayerPrefs.SetInt("LogTimesPlayed", PlayerPrefs.GetInt("LogTimesPlayed") + 1);
+            Debug.Log("BATTLE_UserOpen_" + PlayerPrefs.GetInt("LogTimesPlayed") + "_Times");
             if(PlayerPrefs.GetInt("LogTimesPlayed") == 5)
             {
                 FirebaseAnalytics.LogEvent("BATTLE_UserOpen_5_Times");
                 Debug.Log("BATTLE_UserOpen_5_Times");
             }
-            PlayerPrefs.SetInt("LogTimesPlayed", PlayerPrefs.GetInt("LogTimesPlayed") + 1);
-            Debug.Log("BATTLE_UserOpen_" + PlayerPrefs.GetInt("LogTimesPlayed") + "_Times");
             if (PlayerPrefs.GetInt("LogTimesPlayed") == 10)
             {
                 FirebaseAnalytics.LogEvent("BATTLE_UserOpen_10_Times");
