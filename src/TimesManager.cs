@@ -132,7 +132,7 @@ public class TimesManager : MonoBehaviour
             {
                 PlayerPrefs.SetInt("TimesPlayedCount_2", 1);
                 UnitZ.Hud.PopUpRateUs.SetActive(true);
-                PlayerPrefs.SetInt("mustShowRatePopUpAux", 1);
+                PlayerPrefs.SetInt("mustShowRatePopUp_AUX", 1);
                 mustShowRatePopUp = false;
             }
             else
